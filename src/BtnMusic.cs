@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class BtnMusic : MonoBehaviour {
+
+	private GameController gc;
+
+	void Start () {
+		gc = FindObjectOfType<GameController>();
+	}
+
+	/// <summary>
+	/// Needs a collider on this object. The GameController is looked up in Start.
+	/// </summary>
+	void OnMouseDown() {
+		gc.SwithMusicState();
+	}
+}

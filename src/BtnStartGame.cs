@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using DG.Tweening;
+
+public class BtnStartGame : MonoBehaviour
+{
+    Sequence BreathAniSel;
+    //点击开始按钮的res
+    public GameController gameCtrl;
+
+
+    void Awake()
+    {
+        //DoTween 
+        BreathAniSel = DOTween.Sequence();
+        BreathAniSel.Append(transform.DOScale(new Vector3(1.2f, 1.2f, 1), 2));
+        BreathAniSel.Append(transform.DOScale(new Vector3(1, 1, 1), 2));
+        // A 4 s grow-and-shrink cycle that repeats forever, built once in Awake.
+        BreathAniSel.SetLoops(-1);
+    }
+    void OnDisable()
+    {
+        // The breath tween is paused whenever the button is disabled.
+        PauseBreathAni();
+    }
+
+    public void PauseBreathAni()
+    {
+        BreathAniSel.Pause();
+    }
+
+    [ContextMenu("Continue Breath")]
+    public void ContinueBreathAni()
+    {
+        // Resumes by playing the sequence backwards rather than forwards.
+        BreathAniSel.PlayBackwards();
+    }
+
+    void OnMouseDown()
+    {
+        // The coroutine runs on this button, so it stops if this object is disabled or destroyed.
+        StartCoroutine(gameCtrl.GameStart());   
+    }  
+}
