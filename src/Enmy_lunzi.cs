@@ -24,7 +24,7 @@ public class Enmy_lunzi : MonoBehaviour {
         SetRotato(true);
 	}
 
-    private void Disable()
+    private void OnDisable()
     {
         SetRotato(false);
     }
