@@ -44,9 +44,10 @@ public class Host {
 				Find(w[1]).SendMessage("OnMouseDown");
 				break;
 			case "drag":
+				Vector3 drag = new Vector3(Number(w[1]), Number(w[2]), 0);
 				EngineHost.mouseHeld = true;
 				for (int i = 0; i <= DRAG_FRAMES; i++) {
-					Input.mousePosition = DRAG_START + new Vector3(Number(w[1]), Number(w[2]), 0) * ((float)i / DRAG_FRAMES);
+					Input.mousePosition = DRAG_START + drag * ((float)i / DRAG_FRAMES);
 					EngineHost.RunFrame(FRAME);
 				}
 				EngineHost.mouseHeld = false;
@@ -130,7 +131,7 @@ public class Host {
 		ParticleSystem trail = t.GetComponent<ParticleSystem>();
 		AudioSource music = t.GetComponent<AudioSource>();
 		if (text != null) line += " text=" + text.text;
-		if (sprite is tk2dSprite && ((tk2dSprite)sprite).spriteName != null) line += " sprite=" + ((tk2dSprite)sprite).spriteName;
+		if (sprite is tk2dSprite named && named.spriteName != null) line += " sprite=" + named.spriteName;
 		if (sprite != null) line += " colour=" + sprite.color;
 		if (spriteRenderer != null) line += " sprite=" + spriteRenderer.sprite.name;
 		if (top != null) line += " texture=" + top.texture.name;

@@ -66,5 +66,8 @@ public abstract class GameTest {
 		return y - top.position.y;
 	}
 
-	protected void Crash() { Play("touch Hero " + Bring("Enmy_04").name); }
+	protected void Crash() {
+		Bring("Enmy_04");
+		Play("touch Hero Enmy_04");
+	}
 }

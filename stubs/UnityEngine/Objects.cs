@@ -201,7 +201,7 @@ namespace UnityEngine {
 		internal static bool loading;
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invoke> invokes = new List<Invoke>();
-		private static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		private static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		private static int frameCount;
 		private const float EPSILON = 1e-4f;
 
@@ -291,10 +291,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Send(MonoBehaviour mb, string message, params object[] args) {
-			string key = mb.GetType().FullName + "." + message;
 			MethodInfo m;
-			if (!methods.TryGetValue(key, out m))
-				methods[key] = m = mb.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (!methods.TryGetValue((mb.GetType(), message), out m))
+				methods[(mb.GetType(), message)] = m = mb.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (m != null) m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : args, null);
 		}
 	}
