@@ -4,7 +4,7 @@ using DG.Tweening;
 public class BtnLeftChange : MonoBehaviour {
     public HeroController heroController;
 
-    private void OnEnable()
+    private void Start()
     {
         // Yoyo with -1 loops pulses the width between its starting scale and 0.8 forever.
         transform.DOScaleX(0.8f, 2).SetLoops(-1, LoopType.Yoyo);

@@ -4,7 +4,7 @@ using DG.Tweening;
 public class BtnRightChange : MonoBehaviour {
     public HeroController heroController;
 
-    private void OnEnable()
+    private void Start()
     {
         // Same endless width pulse as the left button.
         transform.DOScaleX(0.8f, 2).SetLoops(-1, LoopType.Yoyo);

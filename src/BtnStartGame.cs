@@ -32,8 +32,8 @@ public class BtnStartGame : MonoBehaviour
     [ContextMenu("Continue Breath")]
     public void ContinueBreathAni()
     {
-        // Resumes by playing the sequence backwards rather than forwards.
-        BreathAniSel.PlayBackwards();
+        // Resumes the loop from where it was paused.
+        BreathAniSel.Play();
     }
 
     void OnMouseDown()

@@ -53,15 +53,15 @@ public class HeroController : MonoBehaviour {
        
 	}
 
-    void FixedUpdate()
+    void Update()
     {
         if (!isGameStart)
         {
             return;
         }
 
-        // Mouse button down and up are polled in FixedUpdate, so a press that starts and ends
-        // within one frame with no physics step can be missed.
+        // Mouse button down and up are polled every frame, as each is only set in the frame it
+        // happens in.
         if (Input.GetMouseButtonDown(0))
         {
             isMouseDown = true;

@@ -19,6 +19,11 @@ public class JobTests : GameTest {
 		Play("wait 2");
 		Assert.Equal(1.2f, T("BtnStartGame").localScale.x, 3);
 		Assert.Equal(0.8f, T("BtnLeftChange").localScale.x, 3);
+		Transform[] colourButtons = { T("BtnLeftChange"), T("BtnRightChange") };
+		foreach (Transform button in colourButtons) {
+			button.gameObject.SetActive(false);
+			button.gameObject.SetActive(true);
+		}
 		Assert.Equal(0.22f, T("Grid").position.y, 2);
 		Assert.NotEqual(guideAt, T("Guide").localPosition);
 		Assert.NotEqual(tipsAt, T("Tips").position);
@@ -27,6 +32,7 @@ public class JobTests : GameTest {
 		Assert.Equal(5.67f, T("Grid").position.y, 2);
 		Play("wait 0.5");
 		Assert.Equal(1f, T("BtnStartGame").localScale.x, 3);
+		Assert.All(colourButtons, b => Assert.Equal(1f, b.localScale.x, 3));
 	}
 
 	[Fact]
@@ -62,6 +68,9 @@ public class JobTests : GameTest {
 		Assert.Equal(new Vector3(1, -0.5f, 0), hero.position);
 		Play("drag 1000 -1000");
 		Assert.Equal(new Vector3(2.2f, -3.8f, 0), hero.position);
+		// Drags one after another: whichever frames their presses and releases fall in, each counts.
+		for (int i = 0; i < 6; i++) Play("drag -10 10");
+		Assert.Equal(new Vector3(1.6f, -3.2f, 0), hero.position);
 	}
 
 	[Fact]
@@ -215,7 +224,7 @@ public class JobTests : GameTest {
 		Assert.NotEqual(guideAt, T("Guide").localPosition);
 		float breath = T("BtnStartGame").localScale.x;
 		Play("menu BtnStartGame Continue Breath", "wait 0.5");
-		Assert.True(T("BtnStartGame").localScale.x < breath);
+		Assert.True(T("BtnStartGame").localScale.x > breath);
 		Play("menu Title FadeTo", "wait 0.5");
 		Assert.Equal(0.1f, Get<tk2dSprite>("TitleSprite0").color.a, 3);
 		Play("menu Go StartAni");

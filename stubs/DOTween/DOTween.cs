@@ -18,7 +18,7 @@ namespace DG.Tweening {
 		private int loops = 1;
 		private LoopType loopType;
 		private Ease ease;
-		private bool paused, backwards;
+		private bool paused;
 		private Action begin;
 		private Action<float> apply;
 
@@ -43,20 +43,13 @@ namespace DG.Tweening {
 
 		public void Pause() { paused = true; }
 
-		/// <summary>Plays from where the tween is back towards its start.</summary>
-		public void PlayBackwards() {
-			backwards = true;
-			paused = false;
-		}
+		/// <summary>Resumes a paused tween from where it is.</summary>
+		public void Play() { paused = false; }
 
 		/// <summary>Moves the tween on by deltaTime; false once it has finished.</summary>
 		internal bool Advance(float deltaTime) {
 			if (paused) return true;
-			elapsed += (backwards ? -deltaTime : deltaTime) * timeScale;
-			if (backwards && elapsed <= 0) {
-				Goto(elapsed = 0);
-				return false;
-			}
+			elapsed += deltaTime * timeScale;
 			if (loops >= 0 && elapsed >= duration * loops - 1e-4f) {
 				Goto(elapsed = duration * loops);
 				return false;
