@@ -205,7 +205,7 @@ namespace UnityEngine {
 		private static int frameCount;
 		private const float EPSILON = 1e-4f;
 		// Unity's default Time.fixedDeltaTime: physics steps, and FixedUpdate, come at this pace, so
-		// a frame of 1/60 s may have none or two.
+		// a frame of 1/60 s may have none.
 		private const float FIXED_STEP = 0.02f;
 		private static float fixedTime;
 
