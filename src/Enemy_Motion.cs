@@ -60,8 +60,8 @@ public class Enemy_Motion : MonoBehaviour
 		
 		// A distance d moves a part by (cos 320°·d, sin 320°·d), about (0.77d, -0.64d), so 2 units
 		// shift it by about (1.53, -1.29).
-		float sinTmp = (float)Mathf.Sin(ROTATIONDEGREE * Mathf.Deg2Rad);
-		float cosTmp = (float)Mathf.Cos(ROTATIONDEGREE * Mathf.Deg2Rad);
+		float sinTmp = Mathf.Sin(ROTATIONDEGREE * Mathf.Deg2Rad);
+		float cosTmp = Mathf.Cos(ROTATIONDEGREE * Mathf.Deg2Rad);
 
 		
 		float currentDistance = 0;

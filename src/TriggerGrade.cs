@@ -10,10 +10,9 @@ public class TriggerGrade : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if (other.tag == "Player" &&!isTrigged) {
 			isTrigged = true;
-			string goalNum = this.gameObject.name;
 			// Points come from the first character of the object name, so "3Gate" adds 3. A name
 			// that doesn't start with a digit makes int.Parse throw.
-			int goal = int.Parse(goalNum.Substring(0, 1));
+			int goal = int.Parse(this.gameObject.name.Substring(0, 1));
 			CommUIController.AddCurrentGoal(goal);
 			CommUIController.UpdateCurrentGoal();
 		}
