@@ -14,8 +14,8 @@ public class EnmyController : MonoBehaviour {
 	//正在下落的障碍物都在这个工厂下
 	public Transform toEnmyFactoryB;
 
-	private const float START_SPEED = 3f;
-	private const int WAVE_COUNT = 10;
+	public const float START_SPEED = 3f;
+	public const int WAVE_COUNT = 10;
 	//出生高度、回收高度和障碍物之间的间距
 	private const float START_Y = 6f;
 	private const float OUT_Y = -6f;

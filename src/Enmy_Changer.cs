@@ -12,7 +12,7 @@ public class Enmy_Changer : MonoBehaviour
 	/// Static, so the speed persists across instances and scene reloads until Restart sets it back
 	/// to 3.
 	/// </summary>
-	private static  float speed = 3f;
+	private static  float speed = EnmyController.START_SPEED;
 	
 	public int callTimes;
 	
@@ -42,7 +42,7 @@ public class Enmy_Changer : MonoBehaviour
 			
 			speedUpAni.StartGoAni();
 
-			ec.ResetFactory(speed,10);
+			ec.ResetFactory(speed,EnmyController.WAVE_COUNT);
 			
 			
 		}
@@ -50,8 +50,8 @@ public class Enmy_Changer : MonoBehaviour
 	
 	public void Restart()
 	{
-		ec.ReSetFactorySpeed(3);
+		ec.ReSetFactorySpeed(EnmyController.START_SPEED);
 		
-		speed = 3f;
+		speed = EnmyController.START_SPEED;
 	}
 }
