@@ -4,7 +4,7 @@ using DG.Tweening;
 
 public class BtnStartGame : MonoBehaviour
 {
-    Sequence BreathAniSel;
+    Sequence BreathAniSeq;
     //点击开始按钮的res
     public GameController gameCtrl;
 
@@ -12,11 +12,11 @@ public class BtnStartGame : MonoBehaviour
     void Awake()
     {
         //DoTween 
-        BreathAniSel = DOTween.Sequence();
-        BreathAniSel.Append(transform.DOScale(new Vector3(1.2f, 1.2f, 1), 2));
-        BreathAniSel.Append(transform.DOScale(new Vector3(1, 1, 1), 2));
+        BreathAniSeq = DOTween.Sequence();
+        BreathAniSeq.Append(transform.DOScale(new Vector3(1.2f, 1.2f, 1), 2));
+        BreathAniSeq.Append(transform.DOScale(new Vector3(1, 1, 1), 2));
         // A 4 s grow-and-shrink cycle that repeats forever, built once in Awake.
-        BreathAniSel.SetLoops(-1);
+        BreathAniSeq.SetLoops(-1);
     }
     void OnDisable()
     {
@@ -26,14 +26,14 @@ public class BtnStartGame : MonoBehaviour
 
     public void PauseBreathAni()
     {
-        BreathAniSel.Pause();
+        BreathAniSeq.Pause();
     }
 
     [ContextMenu("Continue Breath")]
     public void ContinueBreathAni()
     {
         // Resumes the loop from where it was paused.
-        BreathAniSel.Play();
+        BreathAniSeq.Play();
     }
 
     void OnMouseDown()
