@@ -204,10 +204,6 @@ namespace UnityEngine {
 		private static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		private static int frameCount;
 		private const float EPSILON = 1e-4f;
-		// Unity's default Time.fixedDeltaTime: physics steps, and FixedUpdate, come at this pace, so
-		// a frame of 1/60 s may have none.
-		private const float FIXED_STEP = 0.02f;
-		private static float fixedTime;
 
 		/// <summary>The left mouse button is held; and a key pressed for the next frame only.</summary>
 		public static bool mouseHeld;
@@ -244,7 +240,6 @@ namespace UnityEngine {
 			List<MonoBehaviour> live = GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour mb in live)
 				if (!mb.started && Alive(mb)) { mb.started = true; Send(mb, "Start"); }
-			for (; fixedTime + FIXED_STEP <= Time.time + EPSILON; fixedTime += FIXED_STEP) Each(live, "FixedUpdate");
 			Each(live, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && Alive(c.owner) && frameCount >= c.frame && Time.time >= c.due - EPSILON) Step(c);
